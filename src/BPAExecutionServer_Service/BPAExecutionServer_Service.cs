@@ -51,8 +51,7 @@ namespace AutoMate.BPAServer.Execution.Service
                 if (m_Server.ShuttingDown)
                 {
                     //If the server is shutting down, just exit out of the process.
-                    Process p = Process.GetCurrentProcess();
-                    p.Kill();
+                    Process.GetCurrentProcess().Kill();
                     return;
                 }
                 Task.Factory.StartNew(() => m_Server.Start());
